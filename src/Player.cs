@@ -273,7 +273,7 @@ public class Player : MonoBehaviour
                     if (_velocity.x == 0)
                     {
                         accelerationUp = 1;
-                        normalizedHorizontalSpeed = 0.1f;
+                        normalizedHorizontalSpeed = -0.1f;
                     }
 
 

@@ -4,6 +4,11 @@ public class Spring : ObjectBase
 {
     public Vector2 force;
 
+    void Start()
+    {
+        animator.AnimationEventTriggered = HandleAnimationEvent;
+    }
+
     void OnTriggerEnter2D(Collider2D col)
     {
         // Contact from below does not launch the player.
