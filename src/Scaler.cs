@@ -3,14 +3,14 @@ using Prime31;
 using UnityEngine;
 
 public class Scaler : MonoBehaviour {
-    private Transform myTransfrom;
+    private Transform myTransform;
     private tk2dSprite sprite;
 
-    public float CurrentHeigh
+    public float CurrentHeight
     {
         get
         {
-            return currentHeigh;
+            return currentHeight;
         }
     }
 
@@ -27,20 +27,20 @@ public class Scaler : MonoBehaviour {
     private bool activeState = false;
     private MeshRenderer mesh;
     private BoxCollider2D boxCollider2D;
-    private float currentHeigh;
+    private float currentHeight;
     private float currentWidth;
 
     private Player player;
 
     private void Awake()
     {
-        myTransfrom = transform;
+        myTransform = transform;
         sprite = GetComponent<tk2dSprite>();
         mesh = GetComponent<MeshRenderer>();
         boxCollider2D = GetComponent<BoxCollider2D>();
         player = GetComponent<Player>();
 
-        currentHeigh = this.heigh;
+        currentHeight = this.heigh;
     }
 
     /// <summary>
@@ -95,8 +95,8 @@ public class Scaler : MonoBehaviour {
             newHeight = heigh * ratio / 0.7f;
         }
 
-        myTransfrom.position = new Vector3(myTransfrom.position.x, myTransfrom.position.y - currentHeigh * 0.5f + newHeight * 0.5f);
-        currentHeigh = newHeight;
+        myTransform.position = new Vector3(myTransform.position.x, myTransform.position.y - currentHeight * 0.5f + newHeight * 0.5f);
+        currentHeight = newHeight;
         sprite.scale = new Vector3(Mathf.Abs(ratio), Mathf.Abs(ratio), Mathf.Abs(ratio));
         player.SetSpriteScale(sprite.scale);
     }

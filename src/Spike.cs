@@ -6,15 +6,15 @@ public class Spike : ObjectBase
     public float startDelay = 0;
 	public float delay = 1f;
 
-    private float heigh = 0.36f;
+    private float height = 0.36f;
 
     /// <summary>
-    /// Moves up by heigh over 1 s, waits delay, then lowers; FireUp and FireDown call each other
+    /// Moves up by height over 1 s, waits delay, then lowers; FireUp and FireDown call each other
     /// forever.
     /// </summary>
     private void FireUp()
     {
-        DOTween.Sequence().Append(myTransform.DOMoveY(myTransform.position.y + heigh, 1f).SetEase(Ease.Linear)).AppendInterval(delay).AppendCallback(delegate
+        DOTween.Sequence().Append(myTransform.DOMoveY(myTransform.position.y + height, 1f).SetEase(Ease.Linear)).AppendInterval(delay).AppendCallback(delegate
         {
             FireDown();
         });
@@ -23,7 +23,7 @@ public class Spike : ObjectBase
 
     private void FireDown()
     {
-        DOTween.Sequence().Append(myTransform.DOMoveY(myTransform.position.y - heigh, 1f).SetEase(Ease.Linear)).AppendInterval(delay).AppendCallback(delegate
+        DOTween.Sequence().Append(myTransform.DOMoveY(myTransform.position.y - height, 1f).SetEase(Ease.Linear)).AppendInterval(delay).AppendCallback(delegate
         {
             FireUp();
         });
