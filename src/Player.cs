@@ -62,7 +62,7 @@ public class Player : MonoBehaviour
     private float inAirDamping = 5f;
     public float jumpHeight = 3f;
 
-    private bool isEntrying;
+    private bool isEntering;
 
     private float normalizedHorizontalSpeed;
 
@@ -105,7 +105,7 @@ public class Player : MonoBehaviour
     private EntryPipe currentEntry = null;
     private PipeMovement playerTween;
 
-    private bool isBliking;
+    private bool isBlinking;
 
     private bool isFireAnimationFinish = true;
     private bool isFireDelayFinish = true;
@@ -124,7 +124,7 @@ public class Player : MonoBehaviour
         command = FindObjectOfType<HudManager>();
 
         // Replaces any previously assigned event handler rather than adding to it.
-        animator.AnimationEventTriggered = HandlerAnimationEvent;
+        animator.AnimationEventTriggered = HandleAnimationEvent;
 
         myTransform = transform;
         myCollider2D = GetComponent<Collider2D>();
@@ -133,7 +133,7 @@ public class Player : MonoBehaviour
         LoadPlayerState();
     }
 
-    private void HandlerAnimationEvent(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frameNo)
+    private void HandleAnimationEvent(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frameNo)
     {
     }
 
@@ -606,18 +606,18 @@ public class Player : MonoBehaviour
     /// </summary>
     private void Blinking()
     {
-        if (isBliking || isDeath)
+        if (isBlinking || isDeath)
         {
             return;
         }
 
-        isBliking = true;
+        isBlinking = true;
         scaler.Blink();
 
         DG.Tweening.DOTween.Sequence()
             .AppendInterval(2f).AppendCallback(() =>
             {
-                isBliking = false;
+                isBlinking = false;
                 scaler.StopBlink();
             });
     }
