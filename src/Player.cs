@@ -537,7 +537,7 @@ public class Player : MonoBehaviour
         isStarBonus = true;
         scaler.Blink();
 
-        DG.Tweening.DOTween.Sequence()
+        DOTween.Sequence()
             .AppendInterval(starTime).AppendCallback(delegate
             {
                 SoundManager.Instance.playMusic("music_main", 1f);
@@ -614,7 +614,7 @@ public class Player : MonoBehaviour
         isBlinking = true;
         scaler.Blink();
 
-        DG.Tweening.DOTween.Sequence()
+        DOTween.Sequence()
             .AppendInterval(2f).AppendCallback(() =>
             {
                 isBlinking = false;
@@ -640,7 +640,7 @@ public class Player : MonoBehaviour
         scaler.GrowUp(isLeft, 0.5f, 1f);
         SoundManager.Instance.playSfx("item_rise");
 
-        DG.Tweening.DOTween.Sequence().AppendInterval(1f).AppendCallback(() =>
+        DOTween.Sequence().AppendInterval(1f).AppendCallback(() =>
         {
             isGrowing = false;
             bodyState = BodyState.LARGE;
@@ -700,7 +700,7 @@ public class Player : MonoBehaviour
 
         SoundManager.Instance.playSfx("item_rise");
 
-        DG.Tweening.DOTween.Sequence().AppendInterval(1f).AppendCallback(() =>
+        DOTween.Sequence().AppendInterval(1f).AppendCallback(() =>
         {
             isGrowing = false;
             bodyState = BodyState.SMALL;
