@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// rotateing item with keep speed rotate type. Zero speed means no keep speed type.
+/// Item that keeps rotating at a constant speed; zero speed leaves it still.
 /// </summary>
 public class RotatingItem : BaseEnemy
 {
