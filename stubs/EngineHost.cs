@@ -103,7 +103,7 @@ namespace UnityEngine
                 float bottom = t.position.y - (solid ? col.half.y : 0);
                 body.velocity.y += Physics2D.gravity.y * body.gravityScale * dt;
                 t.position += (Vector3)(body.velocity * dt);
-                foreach (var ground in solid ? Colliders().Where(g => g != col && !g.isTrigger && g.Overlaps(t.position, col.half)).ToList() : new List<Collider2D>())
+                foreach (var ground in Colliders().Where(g => solid && g != col && !g.isTrigger && g.Overlaps(t.position, col.half)).ToList())
                 {
                     float top = ground.transform.position.y + ground.half.y;
                     if (bottom >= top - 1e-3f)

@@ -1,6 +1,5 @@
-// Stand-in for 2D Toolkit (tk2d), a renderer: draws nothing. The animator keeps the clip last played
-// and whether it is paused, for a host to read; a host plays a clip's frame event by invoking
-// AnimationEventTriggered.
+// Stand-in for 2D Toolkit (tk2d), a renderer: draws nothing. The animator keeps the clip last played,
+// for a host to read; a host plays a clip's frame event by invoking AnimationEventTriggered.
 using System;
 using UnityEngine;
 
@@ -19,7 +18,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int> AnimationEventTriggered;
 
     public tk2dSpriteAnimationClip CurrentClip { get; private set; }
-    public bool Paused { get; private set; }
 
     /// <summary>Playing the clip that already plays goes on with it.</summary>
     public void Play(string name)
@@ -30,6 +28,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
         }
     }
 
-    public void Pause() => Paused = true;
-    public void Resume() => Paused = false;
+    public void Pause() { }
+    public void Resume() { }
 }
